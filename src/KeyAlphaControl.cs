@@ -1,0 +1,55 @@
+using UnityEngine;
+
+[System.Serializable]
+public class KeyAlphaControl : MonoBehaviour
+{
+	public bool alphaFull;
+	public float alphaValue;
+	
+	public KeyAlphaControl()
+	{
+		alphaValue = 0.25f;
+	}
+
+	public virtual void Start()
+	{
+		setGuiAlpha();	
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	/// <summary>
+	/// Each call toggles between alpha 1 and 0.25, so two calls restore the starting look.
+	/// </summary>
+	public virtual void fadeUp()
+	{
+		alphaFull = !alphaFull;
+		if(alphaFull == true)
+		{
+			alphaValue = 1f;
+			setGuiAlpha();
+		}
+		else if(alphaFull == false)
+		{
+			alphaValue = 0.25f;
+			setGuiAlpha();
+		}
+	}
+
+	/// <summary>
+	/// Returns without change when no GUITexture is attached.
+	/// </summary>
+	public virtual void setGuiAlpha()
+	{
+		GUITexture bytte = (GUITexture)GetComponent(typeof(GUITexture));
+		if (bytte == null)
+		return;
+		// Change alpha
+		{Color cCol = bytte.color;cCol.a = alphaValue;bytte.color = cCol;}
+	}
+	public virtual void Main()
+	{
+	}
+}
