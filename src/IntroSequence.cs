@@ -6,6 +6,7 @@ public partial class IntroSequence : MonoBehaviour {
     public static bool introActive = true;
     public GUIStyle introStyle;
     GameObject camObj;
+    GameObject guiObj;
     string titleText = string.Empty;
     public float originalWidth = 900.0f;
     public float originalHeight = 600.0f;
@@ -13,6 +14,7 @@ public partial class IntroSequence : MonoBehaviour {
     public bool skipIntro;
     public virtual void Awake() {
         camObj = GameObject.Find("PlayerCam");
+        guiObj = GameObject.Find("GUIobjects");
         Screen.fullScreen = true;
     }
     
@@ -51,6 +53,12 @@ public partial class IntroSequence : MonoBehaviour {
         }
         // Restores the matrix so other OnGUI code is not scaled.
         GUI.matrix = oldGUI;
+    }
+    
+    public virtual void hideObjectsLockMovement(bool hide) {
+        guiObj.active = !hide;
+        ((MouseLook)camObj.GetComponent(typeof(MouseLook))).enabled = !hide;
+        ((FPSInputController)camObj.GetComponent(typeof(FPSInputController))).enabled = !hide;
     }
     
     public virtual void lockHideCursor(bool cursorLock) {

@@ -90,6 +90,13 @@ public partial class Menu : MonoBehaviour {
         GUI.matrix = oldGUI;
     }
     
+    public virtual void hideObjectsLockMovement(bool hide) {
+        guiObj.active = !hide;
+        crossObj.active = !hide;
+        ((MouseLook)camObj.GetComponent(typeof(MouseLook))).enabled = !hide;
+        ((FPSInputController)camObj.GetComponent(typeof(FPSInputController))).enabled = !hide;
+    }
+    
     public virtual void lockHideCursor(bool cursorLock) {
         Screen.lockCursor = cursorLock;
         Screen.showCursor = !cursorLock;
