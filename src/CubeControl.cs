@@ -4,9 +4,6 @@ using UnityEngine;
 public class CubeControl : MonoBehaviour {
     [System.NonSerialized]
     public static bool ambienceOn = true;
-    /// <summary>
-    /// Not read by the shown code.
-    /// </summary>
     private float fadeSpeed = 0.99f;
     // Use this for initialization
     public virtual void Start() {
@@ -17,7 +14,9 @@ public class CubeControl : MonoBehaviour {
     // Update is called once per frame
     public virtual void Update() {
         if (!ambienceOn && audio.volume > 0.02f) {
+            audio.volume *= fadeSpeed;
         } else if (ambienceOn && audio.volume < 0.5f) {
+            audio.volume /= fadeSpeed;
         }
     }
 }

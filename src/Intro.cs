@@ -15,7 +15,7 @@ public class Intro : MonoBehaviour
 	private Vector3 scale;
 
 	/// <summary>
-	/// Caches MenuScreen by name at start. The body of cursorLock is empty.
+	/// Caches MenuScreen by name at start and locks the cursor.
 	/// </summary>
 	public virtual void  Start ()
 	{
@@ -29,6 +29,8 @@ public class Intro : MonoBehaviour
 	
 	public virtual void cursorLock(bool lockState)
 	{
+		Screen.lockCursor = lockState;
+		Screen.showCursor = !lockState;
 	}
 	public virtual void Main()
 	{

@@ -27,8 +27,7 @@ public class IntroText : MonoBehaviour {
     
     public virtual IEnumerator Start() {
         Color textColor = this.guiText.font.material.color;
-        // Color alpha is 0 to 1, so 255 simply clamps to fully opaque.
-        textColor.a = 255;
+        textColor.a = 1;
         this.guiText.font.material.color = textColor;
         if (!skipIntro) {
             yield return new WaitForSeconds(3);
@@ -37,7 +36,7 @@ public class IntroText : MonoBehaviour {
             _fading = false;
             this.guiText.text = "PRISMS";
             textColor = this.guiText.font.material.color;
-            textColor.a = 255;
+            textColor.a = 1;
             this.guiText.font.material.color = textColor;
             yield return new WaitForSeconds(3);
             _fading = true;

@@ -17,6 +17,7 @@ public class WaveForm : MonoBehaviour
 	
 	public AudioClip audioClipToRead;
 	private bool startUp = true;
+	private float[] samples;
 	
 	public virtual void Awake()
 	{
@@ -35,20 +36,19 @@ public class WaveForm : MonoBehaviour
 	{
 		// Get the line renderer and audio clip
 		LineRenderer lineRenderer = (LineRenderer)GetComponent(typeof(LineRenderer));
-		// The buffer length is samples times channels, because GetData returns the channels
-		// interleaved. It is filled only while startUp is set.
-		float[] samples = new float[audio.clip.samples * audio.clip.channels];
-		
 		// Set number of points to draw when scripts starts
 		if(startUp)
 		{
+			// The buffer length is samples times channels, because GetData returns the channels
+			// interleaved. It is read once, at start.
+			samples = new float[audio.clip.samples * audio.clip.channels];
 			lineRenderer.SetVertexCount(64);
 			audio.clip.GetData(samples, 0);
 			startUp = false;
 		}
 
 		// Set line points
-		for(int i = 0; i < samples.Length; i++)
+		for(int i = 0; i < 64; i++)
 		{
 			xPosition = samples[i];
 			Vector3 pos = new Vector3(xPosition, i, 0);

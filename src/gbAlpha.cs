@@ -61,7 +61,7 @@ public class gbAlpha : MonoBehaviour
 		{
 			_letters = !_letters;
 			textFader = 0.8f;
-			if(_letters == false)
+			if(_letters == true)
 			{
 				leftString = "A";
 				downString = "S";
