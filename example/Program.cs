@@ -49,12 +49,14 @@ public static class Levels
         var cam = Add("PlayerCam", 0, 1.5f, -4.5f, typeof(Camera), typeof(MouseLook), typeof(FPSInputController), typeof(BoundaryLock),
             typeof(PlayerControl), typeof(Crosshair), typeof(WireFrame), typeof(BoxCollider), typeof(DontDestroy));
         Get<BoxCollider>(cam).size = new Vector3(0.5f, 1, 0.5f);
+        // The HUD: the key hint and its labels, with the crosshair as a child.
         var gui = Add("GUIobjects", 0, 0, 0, typeof(GUITexture), typeof(ControlAlpha), typeof(KeyAlphaControl), typeof(gbAlpha), typeof(DontDestroy));
         Get<ControlAlpha>(gui).asdwTex = new Texture { name = "asdw keys" };
         Get<ControlAlpha>(gui).arrowTex = new Texture { name = "arrow keys" };
         Get<gbAlpha>(gui).arrowsStyle = new GUIStyle();
         var cross = Add("Crosshair", 0, 0, 0, typeof(GUITexture), typeof(CrossHairAlpha));
         cross.transform.parent = gui.transform;
+        Get<GUITexture>(cross).texture = new Texture { name = "crosshair" };
         Get<PlayerControl>(cam).crossObj = cross;
         var menu = Get<Menu>(Add("MenuScreen", 0, 0, 0, typeof(Menu), typeof(DontDestroy)));
         menu.menuStyle = menu.controlStyle = new GUIStyle();
@@ -121,14 +123,14 @@ public static class Levels
         str.waveScale = 5;
         str.xOffset = 0.5f;
         str.lineWidthOne = str.lineWidthTwo = 0.02f;
-        var wild = Get<RenderWild>(Add("RenderWild", -2, 1.5f, 6, typeof(AudioSource), typeof(LineRenderer), typeof(BoxCollider), typeof(RenderWild)));
+        var wild = Get<RenderWild>(Add("RenderWild", -3, 1.5f, 6, typeof(AudioSource), typeof(LineRenderer), typeof(BoxCollider), typeof(RenderWild)));
         Sound(wild.gameObject, 330, 4).playOnAwake = false;
         wild.footPrint = 0.5f;
         wild.lineWidthOne = wild.lineWidthTwo = 0.02f;
         Sound(Add("WaveForm", 6, 0, 0, typeof(AudioSource), typeof(LineRenderer), typeof(WaveForm)), 1378, 1);
         var zigzag = Get<LevelSelector>(Add("LevelSelector", 4, 1.5f, 6, typeof(LevelSelector)));
         zigzag.lineWidthOne = zigzag.lineWidthTwo = 0.05f;
-        Sound(Add("SamplePos", 2, 1.5f, 6, typeof(AudioSource), typeof(BoxCollider), typeof(SamplePos)), 247, 3);
+        Sound(Add("SamplePos", 3, 1.5f, 6, typeof(AudioSource), typeof(BoxCollider), typeof(SamplePos)), 247, 3);
         var vis = Get<AudioVis>(Add("AudioVis", 0, 1, 1, typeof(AudioSource), typeof(AudioVis)));
         Sound(vis.gameObject, 2, 2);
         vis.upSpeed = 100;
@@ -179,7 +181,7 @@ public static class Program
 
     static void Show()
     {
-        System.Console.WriteLine($"== level {Application.loadedLevel}, {Time.time:0.00} s, cursor {(Screen.lockCursor ? "locked" : "free")}, wireframe {GL.wireframe}");
+        System.Console.WriteLine($"== level {Application.loadedLevel}, {Time.time:0.00} s, cursor {(Screen.lockCursor ? "locked" : "free")}");
         foreach (var d in Engine.Drawn)
             System.Console.WriteLine($"   GUI {d.kind} \"{d.text}\" at {d.rect.x:0},{d.rect.y:0} size {d.rect.width:0}x{d.rect.height:0}");
         foreach (var o in Engine.Objects.Where(o => o.activeInHierarchy))
