@@ -192,8 +192,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
-            foreach (var c in Each(false))
-                if (!c.awoken) { c.awoken = true; Call(c, "Awake"); }
+            foreach (var o in Objects.ToArray()) Wake(o);
             foreach (var c in Each(true))
                 if (!c.started) { c.started = true; if (Call(c, "Start") is IEnumerator e) Run(c, e); }
 
