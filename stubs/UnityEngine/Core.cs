@@ -69,10 +69,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            bool received = false;
-            if (activeInHierarchy)
-                foreach (var c in components.ToArray())
-                    received |= Engine.Call(c, methodName) != Engine.none;
+            bool received = activeInHierarchy && Engine.Send(this, methodName);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
@@ -162,7 +159,7 @@ namespace UnityEngine
         internal static HashSet<KeyCode> was = new HashSet<KeyCode>();
         internal static List<GameObject> destroyed = new List<GameObject>();
         internal static List<(MonoBehaviour b, string m, float next, float rate)> invokes = new List<(MonoBehaviour, string, float, float)>();
-        internal static readonly object none = new object();
+        static readonly object none = new object();
         static List<(Component c, IEnumerator e, float at, int frame)> routines = new List<(Component, IEnumerator, float, int)>();
         static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
         static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
@@ -275,9 +272,13 @@ namespace UnityEngine
             foreach (var c in Each(true).Where(c => c.started)) Call(c, name);
         }
 
-        static void Send(GameObject o, string name, params object[] args)
+        /// <summary>Calls the method on every component of the object; true when one had it.</summary>
+        internal static bool Send(GameObject o, string name, params object[] args)
         {
-            foreach (var c in o.components.ToArray()) Call(c, name, args);
+            bool received = false;
+            foreach (var c in o.components.ToArray())
+                received |= Call(c, name, args) != none;
+            return received;
         }
 
         static void Pair((BoxCollider t, BoxCollider o) p, string name)
