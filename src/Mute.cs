@@ -21,8 +21,8 @@ public class Mute : MonoBehaviour {
     
     // Update is called once per frame
     public virtual void Update() {
-        if (soundMuted && audio.volume > 0.0001f) {
-                // Fades 5% per frame until below 0.0001, then the next branch may run.
+        if (soundMuted && !inTrigger && audio.volume > 0.0001f) {
+                // Fades 5% per frame while the player is outside, until below 0.0001.
                 audio.volume = audio.volume*(1-fadeoutSpeed);
         } else if (soundMuted && inTrigger || !soundMuted) {
             if (!(audio.volume >= maxVolume))

@@ -83,6 +83,8 @@ public class FieldTests
         Play.Stand(p.x, p.z, p.x, 9);
         Play.Run(1);
         Assert.Equal(0.5f, a.volume);
+        Play.Run(60);
+        Assert.Equal(0.5f, a.volume);
         Play.Stand(p.x, p.z - 0.5f, p.x, 9);
         Play.Run(1);
         Assert.Equal(0.5f * 0.95f, a.volume, 5);
