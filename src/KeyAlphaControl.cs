@@ -43,11 +43,11 @@ public class KeyAlphaControl : MonoBehaviour
 	/// </summary>
 	public virtual void setGuiAlpha()
 	{
-		GUITexture bytte = (GUITexture)GetComponent(typeof(GUITexture));
-		if (bytte == null)
+		GUITexture guiTexture = (GUITexture)GetComponent(typeof(GUITexture));
+		if (guiTexture == null)
 		return;
 		// Change alpha
-		{Color cCol = bytte.color;cCol.a = alphaValue;bytte.color = cCol;}
+		{Color cCol = guiTexture.color;cCol.a = alphaValue;guiTexture.color = cCol;}
 	}
 	public virtual void Main()
 	{

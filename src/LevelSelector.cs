@@ -32,13 +32,13 @@ public class LevelSelector : MonoBehaviour
 		
 		// Five points 0.5 apart zigzag between heights 0 and 1. segments must not exceed these
 		// arrays' length.
-		float [] zVel =    {0f,    0.5f, 1f,    1.5f, 2f};
+		float [] xPosition={0f,    0.5f, 1f,    1.5f, 2f};
 		float [] yPosition={0f,   1f,    0f,    1f,   0f};
 		
 		LineRenderer lineRenderer = (LineRenderer)GetComponent(typeof(LineRenderer));
 		for(int i = 0; i < segments; i++)
 		{
-			Vector3 pos = new Vector3(zVel[i], yPosition[i], 0);
+			Vector3 pos = new Vector3(xPosition[i], yPosition[i], 0);
 			lineRenderer.SetPosition(i, pos);
 		}
 	}

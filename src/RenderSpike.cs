@@ -38,14 +38,14 @@ public class RenderSpike : MonoBehaviour {
     // Update is called once per frame
     public virtual void Update() {
         // Sample count equals vertex count, so each vertex shows one output sample.
-        float[] spectrum = audio.GetOutputData(segments, 0);
+        float[] samples = audio.GetOutputData(segments, 0);
         var lr = ((LineRenderer)GetComponent(typeof(LineRenderer)));
         for (var i = 0; i < segments; i++) {
             // Tapers the wave amplitude to zero at the top when fixedTop is set, otherwise at the
             // first vertex; with 10 segments the fixed-top factors run 1.0 down to 0.1.
             if (fixedTop) edgeModifier = 1-(i/(1.0f*segments));
             else edgeModifier = (i/(1.0f*segments));
-            xPosition = audio.volume * spectrum[i] * edgeModifier;
+            xPosition = audio.volume * samples[i] * edgeModifier;
 
             Vector3 pos = new Vector3(waveScale*xPosition, i * segmentSize * dangle, 0);
             lr.SetPosition(i, pos);
