@@ -48,15 +48,11 @@ public class AudioVis2 : MonoBehaviour
 	public virtual float RMS(float[] data)
 	{
 		float sum = 0;
+		for(int i = 0; i < data.Length; i++)
 		{
-			for(int i = 0; i < data.Length; i++)
-			{
-				sum += (data[i] * data[i]);
-			}
+			sum += (data[i] * data[i]);
 		}
-		float mean = sum;
-		mean /= (float)data.Length;
-		return Mathf.Sqrt(mean);
+		return Mathf.Sqrt(sum / data.Length);
 	}
 	public virtual void Main()
 	{

@@ -9,14 +9,12 @@ public class BoundaryLock : MonoBehaviour {
     public virtual void Update() {
         // Clamps each axis separately to a 10-unit square centred on the origin, so the player can
         // never leave the spike grid.
-        float nx = Mathf.Clamp(transform.position.x, -5.0f, 5.0f);
         Vector3 pos = transform.position;
-        pos.x = nx;
+        pos.x = Mathf.Clamp(pos.x, -5.0f, 5.0f);
         transform.position = pos;
 
-        float nz = Mathf.Clamp(transform.position.z, -5.0f, 5.0f);
         pos = transform.position;
-        pos.z = nz;
+        pos.z = Mathf.Clamp(pos.z, -5.0f, 5.0f);
         transform.position = pos;
     }
 }

@@ -18,8 +18,8 @@ public class IntroText : MonoBehaviour {
     MouseLook mouseL;
     public virtual void Awake() {
         cam = GameObject.Find("PlayerCam");
-        fpsC = ((FPSInputController)cam.GetComponent(typeof(FPSInputController)));
-        mouseL = ((MouseLook)cam.GetComponent(typeof(MouseLook)));
+        fpsC = (FPSInputController)cam.GetComponent(typeof(FPSInputController));
+        mouseL = (MouseLook)cam.GetComponent(typeof(MouseLook));
         // Movement and look stay off until Start finishes its waits.
         fpsC.enabled = false;
         mouseL.enabled = false;

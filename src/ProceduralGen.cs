@@ -26,13 +26,13 @@ public class ProceduralGen : MonoBehaviour {
         clone.transform.parent = transform;
         // Octave drops per dice step, plus a small clip-specific detune: diceOne 3 and diceTwo 2
         // give 0.25 + 0.002 = 0.252.
-        pitchMod = (Mathf.Pow(0.5f,(diceOne-1)*1f)+0.001f*diceTwo);
-        cloneAudio = ((AudioSource)clone.gameObject.GetComponent(typeof(AudioSource)));
+        pitchMod = Mathf.Pow(0.5f,diceOne-1)+0.001f*diceTwo;
+        cloneAudio = (AudioSource)clone.GetComponent(typeof(AudioSource));
         // diceTwo indexes both arrays, so colorStorage must be at least as long as clipStorage.
         cloneAudio.clip = clipStorage[diceTwo];
         cloneAudio.pitch = pitchMod;
         cloneAudio.Play();
-        RenderSpike rs = ((RenderSpike)clone.GetComponent(typeof(RenderSpike)));
+        RenderSpike rs = (RenderSpike)clone.GetComponent(typeof(RenderSpike));
         // Scales the prefab's segment count by diceOne, so lower-pitched spikes are longer.
         rs.segments *= diceOne;
         rs.c1 = colorStorage[diceTwo];

@@ -23,7 +23,7 @@ public class RenderSpike : MonoBehaviour {
 
     // Use this for initialization
     public virtual void Start() {
-        var lineRenderer = ((LineRenderer)gameObject.GetComponent(typeof(LineRenderer)));
+        var lineRenderer = (LineRenderer)gameObject.GetComponent(typeof(LineRenderer));
         // A new material for every spike, created at start.
         lineRenderer.material = new Material(Shader.Find("Particles/Additive"));
         lineRenderer.SetColors(c1, c2);
@@ -39,7 +39,7 @@ public class RenderSpike : MonoBehaviour {
     public virtual void Update() {
         // Sample count equals vertex count, so each vertex shows one output sample.
         float[] samples = audio.GetOutputData(segments, 0);
-        var lr = ((LineRenderer)GetComponent(typeof(LineRenderer)));
+        var lr = (LineRenderer)GetComponent(typeof(LineRenderer));
         for (var i = 0; i < segments; i++) {
             // Tapers the wave amplitude to zero at the top when fixedTop is set, otherwise at the
             // first vertex; with 10 segments the fixed-top factors run 1.0 down to 0.1.
